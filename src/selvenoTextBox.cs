@@ -185,7 +185,7 @@ namespace GardaRo
             // visible; e.g. a control 17 high gets a box 15 high and the line on row 16.
             baseTextBox.Height= this.Height-2;
             baseTextBox.Width = this.Width;
-            // A new Pen is created on each paint.
+            // A new Pen is created on each paint and disposed once the line is drawn.
             Pen p = new Pen(Color.DarkGray, 1);
             int x1, x2, y1, y2;
             x1 = baseTextBox.Location.X ;
@@ -193,6 +193,7 @@ namespace GardaRo
             y1 = this.Height - 1;
             y2 = this.Height - 1;
             g.DrawLine(p, x1, y1, x2, y2);
+            p.Dispose();
         }
 
         private void selvenoTextBox_KeyUp(object sender, KeyEventArgs e)
